@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CameraMover : MonoBehaviour
+{
+	public float smoothTimeMove = 1.5f ;
+	private float xVelocity  = 0.0f ;
+	public Transform  playerObject ;
+	public float minCam ;
+	public float maxCam ;
+
+	void  FixedUpdate ()
+	{
+		// Clamps the current x to minCam..maxCam before damping, so the camera can overshoot a
+		// limit for at most one step.
+		var clampedX = Mathf.Clamp (transform.position.x , minCam , maxCam);
+		Vector3 position = transform.position;
+		position .x = clampedX;
+		transform.position = position;
+		// SmoothDamp keeps xVelocity between calls; it must persist across frames.
+		var xPos = Mathf.SmoothDamp (transform.position.x , playerObject .position .x , ref xVelocity , smoothTimeMove);
+		position = transform.position;
+		position .x = xPos;
+		transform.position = position;
+	}
+}
