@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class Cutscene_controller : MonoBehaviour
 {
+	public Texture[] scenearray;
+	public int currentframe;
 
 	// Use this for initialization
 	void Start ()

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class EndCutscene_controller : MonoBehaviour
 {
+	public GameObject[] scenearray;
+	public int currentframe;
 	// Use this for initialization
 	void Start ()
 	{

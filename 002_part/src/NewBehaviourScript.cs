@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class NewBehaviourScript : MonoBehaviour
 {
+	public Texture[] start;
+	public int current;
 
 	// Use this for initialization
 	void Start ()
