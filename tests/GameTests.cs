@@ -125,7 +125,7 @@ public class GameTests
 		Play (40);
 		Assert.Equal (score, Score.score);
 		Assert.Equal ("Score: " + score, Find ("Score").GetComponent<GUIText> ().text);
-		Assert.Equal (score == 0, gem == true);
+		Assert.Equal (score == 0, (bool)gem);
 	}
 
 	[Fact]
