@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The scripts and the engine share static state, so each test starts from a clean one.
+// The scripts and the engine share static state, so each test starts from a clean one: two empty frames let go
+// of the keys held before, then the statics are reset.
 public class GameTests
 {
 	public GameTests ()
