@@ -111,7 +111,7 @@ public class GameTests
 		Play (4, "right");
 		Assert.InRange (camera.position.x, 0.01f, 1);
 		Play (20, "left");
-		Assert.InRange (camera.position.x, -0.5f, 0);
+		Assert.Equal (0f, camera.position.x);
 	}
 
 	[Theory]

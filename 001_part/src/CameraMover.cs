@@ -11,14 +11,14 @@ public class CameraMover : MonoBehaviour
 
 	void  FixedUpdate ()
 	{
-		// Clamps the current x to minCam..maxCam before damping, so the camera can overshoot a
-		// limit for at most one step.
+		// Clamps the current x to minCam..maxCam before damping, and the damped x after it, so the
+		// camera stops at a limit.
 		var clampedX = Mathf.Clamp (transform.position.x , minCam , maxCam);
 		Vector3 position = transform.position;
 		position .x = clampedX;
 		transform.position = position;
 		// SmoothDamp keeps xVelocity between calls; it must persist across frames.
-		var xPos = Mathf.SmoothDamp (transform.position.x , playerObject .position .x , ref xVelocity , smoothTimeMove);
+		var xPos = Mathf.Clamp (Mathf.SmoothDamp (transform.position.x , playerObject .position .x , ref xVelocity , smoothTimeMove) , minCam , maxCam);
 		position = transform.position;
 		position .x = xPos;
 		transform.position = position;
