@@ -37,7 +37,7 @@ public static class Program
 		Engine.objects.ForEach (o => UnityEngine.Object.Destroy (o));
 		Engine.objects.Clear ();
 		if (level == "Title")
-			Screen ("Title", Picture ("title0")).AddComponent<NewBehaviourScript> ().start = new Texture[] { Picture ("title0"), Picture ("title1") };
+			Screen ("Title", Picture ("title0")).AddComponent<TitleScreen_controller> ().start = new Texture[] { Picture ("title0"), Picture ("title1") };
 		if (level == "Cutscene1")
 			Screen ("Cutscene1", Picture ("intro0")).AddComponent<Cutscene_controller> ().scenearray = new Texture[] { Picture ("intro0"), Picture ("intro1"), Picture ("intro2") };
 		if (level == "Cutscene2")

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class NewBehaviourScript : MonoBehaviour
+public partial class TitleScreen_controller : MonoBehaviour
 {
 	public Texture[] start;
 	public int current;
