@@ -13,14 +13,12 @@ public class CameraMover : MonoBehaviour
 	{
 		// Clamps the current x to minCam..maxCam before damping, and the damped x after it, so the
 		// camera stops at a limit.
-		var clampedX = Mathf.Clamp (transform.position.x , minCam , maxCam);
 		Vector3 position = transform.position;
-		position .x = clampedX;
+		position .x = Mathf.Clamp (transform.position.x , minCam , maxCam);
 		transform.position = position;
 		// SmoothDamp keeps xVelocity between calls; it must persist across frames.
-		var xPos = Mathf.Clamp (Mathf.SmoothDamp (transform.position.x , playerObject .position .x , ref xVelocity , smoothTimeMove) , minCam , maxCam);
 		position = transform.position;
-		position .x = xPos;
+		position .x = Mathf.Clamp (Mathf.SmoothDamp (transform.position.x , playerObject .position .x , ref xVelocity , smoothTimeMove) , minCam , maxCam);
 		transform.position = position;
 	}
 }

@@ -17,7 +17,7 @@ public class FadeOutOnScore : MonoBehaviour
 				Color color = objectsToFadeOut [ i ] . renderer . material . color;
 				// Alpha drops by one per second, so a fully opaque object fades in about one
 				// second.
-				color . a = (objectsToFadeOut [ i ] . renderer . material . color.a - (1 * Time.deltaTime));
+				color . a -= 1 * Time.deltaTime;
 				objectsToFadeOut [ i ] . renderer . material . color = color;
 				
 				if (objectsToFadeOut [ i ] . renderer . material . color . a < 0) 

@@ -46,7 +46,7 @@ else
 			Vector3 position = rigidbody . position;
 			// Moves the rigidbody position directly instead of using force, so horizontal speed is
 			// exact but ignores collisions in that step.
-			position .x = (rigidbody . position.x + (Input.GetAxis ("Horizontal") * moveSpeed * Time.deltaTime));
+			position .x += Input.GetAxis ("Horizontal") * moveSpeed * Time.deltaTime;
 			rigidbody . position = position;
 		}
 	}

@@ -39,18 +39,16 @@ public class PickupShow : MonoBehaviour
 		if (isTriggered && !isFading) {
 			// Eases toward the start height plus heightToRaise, not the current height, so
 			// repeated triggers do not stack.
-			var yPos = Mathf.SmoothDamp (transform.position.y , initialPosy+heightToRaise , ref yVelocity , smoothTimeMove);
 			Vector3 position = transform.position;
-			position .y = yPos;
+			position .y = Mathf.SmoothDamp (transform.position.y , initialPosy+heightToRaise , ref yVelocity , smoothTimeMove);
 			transform.position = position;
 		}
 		if (isFading) 
 		{
 			// yVelocityF is kept separate from yVelocity so the fade and rise do not share damping
 			// state.
-			var fade = Mathf.SmoothDamp (renderer.material.color.a, 0 , ref yVelocityF , smoothTimeFade);
 			Color color = renderer. material .color;
-			color.a = fade;
+			color.a = Mathf.SmoothDamp (color.a, 0 , ref yVelocityF , smoothTimeFade);
 			renderer. material .color = color;
 		}
 	}
