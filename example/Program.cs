@@ -1,4 +1,4 @@
-// The start: does the engine's part. Builds each level's objects as its scene would, plays one frame per
+// Plays the game in the engine's place: builds each level's objects as its scene would, runs one frame per
 // line of standard input (its words the keys held) and prints what each frame shows.
 using System;
 using System.Linq;
